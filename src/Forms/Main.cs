@@ -829,7 +829,7 @@ namespace WelbeTia.Forms
         {
             // Both strings hold 21 characters. A character's index in conAcentos picks its
             // replacement in sinAcentos, so the two must stay aligned.
-            string conAcentos = "áàäéèëíìïóòöúùuñâêîôû";
+            string conAcentos = "áàäéèëíìïóòöúùüñâêîôû";
             string sinAcentos = "aaaeeeiiiooouuunaeiou";
             string resultado = string.Empty;
 
@@ -1124,9 +1124,9 @@ namespace WelbeTia.Forms
                         DescUpd = string.Empty;
                     }
 
-                    // Takes the file name after the last backslash: "C:\Upd\Hotel Script 7.xml"
-                    // gives "Hotel Script 7.xml". With no backslash the whole path is kept.
-                    string XMLPathFile = XMLPath.Substring(XMLPath.LastIndexOf("\\") + 1, XMLPath.Length - (XMLPath.LastIndexOf("\\") + 1));
+                    // Takes the file name after the last backslash or slash: "C:\Upd\Hotel Script
+                    // 7.xml" gives "Hotel Script 7.xml". With neither the whole path is kept.
+                    string XMLPathFile = XMLPath.Substring(XMLPath.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
 
                     // The plain Id must equal the decrypted version, ignoring case. The file name
                     // must start with "<application> <type> <version>" and end in ".xml", both
