@@ -302,7 +302,7 @@ namespace WelbeTia.Forms
             btnBack.Enabled = false;
             btnBack.Refresh();
 
-            SqlCmd = "\"SqlCmd.exe\"";
+            SqlCmd = "SqlCmd.exe";
             ExecutesResult = new ListDictionary();
             CryptorUpd = new ZenrilinSqlCrypt();
             Reg = new Regex(General.RegExpText.Trim(), RegexOptions.IgnoreCase | RegexOptions.Multiline);
@@ -867,7 +867,7 @@ namespace WelbeTia.Forms
 
                 using (Process ValidateOsql = new Process())
                 {
-                    ValidateOsql.StartInfo.FileName = "\"SqlCmd.exe\"";
+                    ValidateOsql.StartInfo.FileName = "SqlCmd.exe";
                     // "-?" only prints usage and exits. A launch failure, such as sqlcmd not being
                     // found, lands in the catch below.
                     ValidateOsql.StartInfo.Arguments = "-? \"exit\"";
