@@ -31,7 +31,11 @@ namespace WelbeTia.Tests
             Watcher.Tick += AnswerMessageBoxes;
             Watcher.Start();
             if (WithForm)
+            {
+                // The program checks its settings file before any window opens.
+                Assert.True(WelbeTia.Classes.General.ValidateConfigExpRegFile());
                 Form = new Main();
+            }
         }
 
         void AnswerMessageBoxes(object sender, EventArgs e)
