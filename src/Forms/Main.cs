@@ -311,6 +311,10 @@ namespace WelbeTia.Forms
             UpdateStatusLabel("Iniciando Ejecución. . .");
             ProcessOk = false;
 
+            BackgroundWorker StopTrace = new BackgroundWorker();
+            StopTrace.DoWork += new DoWorkEventHandler(StopTrace_DoWork);
+            StopTrace.RunWorkerAsync(new SqlConnection(GenerateConnectionString(cmbServer.Text, txtPort.Text, cmbAuthentication.SelectedIndex, txtUserName.Text, txtPassword.Text, cmbDataBases.Text)));
+
             ErrorMode = UpdateDB(CurrentVersion);
             // Set once UpdateDB returns, whether it succeeded or not; StopTrace_DoWork polls this
             // flag to end its loop.

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using WelbeTia.Classes;
 using Xunit;
 
 namespace WelbeTia.Tests
@@ -112,7 +113,7 @@ namespace WelbeTia.Tests
         }
 
         [Fact]
-        public void HotelScriptRunsAndCleansUp()
+        public void HotelScriptRunsWithTracesStoppedAndCleansUp()
         {
             using (StandIn Server = new StandIn())
             using (Wizard Ui = new Wizard())
@@ -121,7 +122,15 @@ namespace WelbeTia.Tests
                 string Journal = Server.Journal("Hotel");
                 Assert.Contains("ALTER DATABASE [Hotel] SET COMPATIBILITY_LEVEL = 100;", Journal);
                 Assert.Contains("Declare MyCursor Cursor For", Journal);
-                Assert.Contains("UPDATE Huespedes SET Activo = 1", Journal);
+                int Script = Journal.IndexOf("UPDATE Huespedes SET Activo = 1");
+                Assert.InRange(Journal.IndexOf(General.QueryRestoreDefaultTraceR), Script + 1, Journal.Length);
+
+                // Each entry starts with "-- connection N": the trace query comes on a connection
+                // that neither the script (sqlcmd) nor the restore (the wizard's own) uses.
+                Func<int, string> ConnectionOf = At => Journal.Substring(Journal.LastIndexOf("-- connection", At), 20).Split('\n')[0];
+                string StopTrace = ConnectionOf(Journal.IndexOf(General.QueryStopTraceR));
+                Assert.NotEqual(ConnectionOf(Script), StopTrace);
+                Assert.NotEqual(ConnectionOf(Journal.IndexOf(General.QueryRestoreDefaultTraceR)), StopTrace);
                 Assert.False(File.Exists(TempFolder + "/HotelScript7act.tmp"));
                 Assert.False(File.Exists(Application.StartupPath + "/WelbeTiaLogHotelScript7.txt"));
             }
