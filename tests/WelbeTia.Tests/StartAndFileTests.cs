@@ -78,13 +78,13 @@ namespace WelbeTia.Tests
         }
 
         [Theory]
-        [InlineData("Hotel Script 8.xml", "7", "alterado")]
-        [InlineData(null, "8", "alterado")]
-        [InlineData(null, "7", "solo puede ser ejecutado en la versión 7 de Hotel, y la versión de su base de datos es 6")]
-        public void BadFileShowsReasonAndClearsFields(string FileName, string Id, string Reason)
+        [InlineData("Hotel Script 8.xml", "7", "7", "alterado")]
+        [InlineData(null, "8", "7", "alterado")]
+        [InlineData(null, "7", "6", "solo puede ser ejecutado en la versión 7 de Hotel, y la versión de su base de datos es 6")]
+        public void BadFileShowsReasonAndClearsFields(string FileName, string Id, string DatabaseVersion, string Reason)
         {
             string Path = Wizard.UpdateFile("Hotel", "Script", "7", "PRINT 'x'", Id, FileName);
-            using (Wizard Ui = Loaded(Path, Reason.Contains("es 6") ? "6" : "7"))
+            using (Wizard Ui = Loaded(Path, DatabaseVersion))
             {
                 Assert.Contains(Reason, Assert.Single(Ui.Messages));
                 Assert.Equal("", Ui.Text("txtXMLPath"));
