@@ -60,8 +60,6 @@ namespace SqlServerStandIn
                             State.LogIn(Message);
                         else if (Type == 0x01)
                             State.Run(Encoding.Unicode.GetString(Message, BitConverter.ToInt32(Message, 0), Message.Length - BitConverter.ToInt32(Message, 0)));
-                        else if (Type == 0x06)
-                            State.Send(Done(0x20, 0));
                     }
                 }
                 catch (IOException)
@@ -168,7 +166,7 @@ namespace SqlServerStandIn
 
             public void Send(byte[] Payload)
             {
-                for (int At = 0; At < Payload.Length || At == 0; At += 4088)
+                for (int At = 0; At < Payload.Length; At += 4088)
                 {
                     int Size = Math.Min(4088, Payload.Length - At);
                     byte[] Packet = new byte[Size + 8];
@@ -178,8 +176,6 @@ namespace SqlServerStandIn
                     Packet[3] = (byte)(Size + 8);
                     Array.Copy(Payload, At, Packet, 8, Size);
                     Stream.Write(Packet, 0, Packet.Length);
-                    if (Size == 0)
-                        break;
                 }
             }
 
