@@ -17,7 +17,7 @@ namespace WelbeTia.Tests
         public static readonly string Root = FindRoot();
         static readonly string PlainPath = Environment.GetEnvironmentVariable("PATH");
         public readonly string DataFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-        public readonly string Server;
+        public readonly int Port;
         readonly Process Listener;
 
         public StandIn()
@@ -33,9 +33,8 @@ namespace WelbeTia.Tests
 
             TcpListener Probe = new TcpListener(IPAddress.Loopback, 0);
             Probe.Start();
-            int Port = ((IPEndPoint)Probe.LocalEndpoint).Port;
+            Port = ((IPEndPoint)Probe.LocalEndpoint).Port;
             Probe.Stop();
-            Server = "127.0.0.1," + Port;
 
             Listener = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Root, "stubs", "bin", "SqlServer.exe") + "\" \"" + DataFolder + "\" " + Port + " sa clave")
             { UseShellExecute = false, RedirectStandardOutput = true });

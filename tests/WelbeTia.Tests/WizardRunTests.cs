@@ -17,7 +17,8 @@ namespace WelbeTia.Tests
         static void Connect(Wizard Ui, StandIn Server, string UserName = "sa", string Password = "clave")
         {
             Forward(Ui);
-            Ui.SetText("cmbServer", Server.Server);
+            Ui.SetText("cmbServer", "127.0.0.1");
+            Ui.SetText("txtPort", Server.Port.ToString());
             ((ComboBox)Ui["cmbAuthentication"]).SelectedIndex = 1;
             Ui.SetText("txtUserName", UserName);
             Ui.SetText("txtPassword", Password);
