@@ -365,7 +365,7 @@ namespace WelbeTia.Forms
                         {
                             foreach (string ExecuteResult in ExecutesResult.Values)
                             {
-                                SqlStart = new ProcessStartInfo("notepad.exe", ExecuteResult);
+                                SqlStart = new ProcessStartInfo("notepad.exe", QuoteArgument(ExecuteResult));
                                 ExecuteNotePad = Process.Start(SqlStart);
                                 SqlStart = null;
                                 ExecuteNotePad = null;
@@ -423,7 +423,7 @@ namespace WelbeTia.Forms
                     // both the log path.
                     foreach (string ExecuteResult in ExecutesResult.Values)
                     {
-                        SqlStart1 = new ProcessStartInfo("notepad.exe", ExecuteResult);
+                        SqlStart1 = new ProcessStartInfo("notepad.exe", QuoteArgument(ExecuteResult));
                         ExecuteNotePad1 = Process.Start(SqlStart1);
                         SqlStart1 = null;
                         ExecuteNotePad1 = null;

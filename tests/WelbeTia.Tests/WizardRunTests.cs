@@ -176,7 +176,7 @@ namespace WelbeTia.Tests
                 Assert.DoesNotContain("changed database context", Log);
                 for (int Wait = 0; Wait < 50 && !File.Exists(Recorder + "/opened"); Wait++)
                     System.Threading.Thread.Sleep(100);
-                Assert.EndsWith("WelbeTiaLogHotelScript7.txt", File.ReadAllText(Recorder + "/opened"));
+                Assert.Equal(LogPath, File.ReadAllText(Recorder + "/opened").Replace('\\', '/'));
             }
             File.Delete(LogPath);
             Directory.Delete(Recorder, true);
