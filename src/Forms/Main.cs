@@ -1017,17 +1017,17 @@ namespace WelbeTia.Forms
         /// </summary>
         private void LoadStep3()
         {
-            if (MyConn.State == ConnectionState.Closed)
-                MyConn.Open();
-
-            if (!MyConn.Database.Equals(cmbDataBases.Text, StringComparison.CurrentCultureIgnoreCase))
-                MyConn.ChangeDatabase(cmbDataBases.Text);
-
-            MyAdapter = null;
-            MyDataSet = null;
-            
             try
             {
+                if (MyConn.State == ConnectionState.Closed)
+                    MyConn.Open();
+
+                if (!MyConn.Database.Equals(cmbDataBases.Text, StringComparison.CurrentCultureIgnoreCase))
+                    MyConn.ChangeDatabase(cmbDataBases.Text);
+
+                MyAdapter = null;
+                MyDataSet = null;
+
                 // "SpVersion" is sent as command text; a batch that is only a procedure name runs
                 // that procedure.
                 MyAdapter = new SqlDataAdapter("SpVersion", MyConn);

@@ -110,6 +110,16 @@ namespace WelbeTia.Tests
                     Assert.Equal("panel5", Ui.Step);
                     Assert.StartsWith("Could not find stored procedure 'SpVersion'.", Assert.Single(Ui.Messages));
                 }
+                using (Wizard Ui = new Wizard())
+                {
+                    Connect(Ui, Server);
+                    ((ComboBox)Ui["cmbDataBases"]).SelectedItem = "Hotel";
+                    Ui.SetText("txtPassword", "otra");
+                    Ui.Call("cmbDataBases_Enter", null, EventArgs.Empty);
+                    Forward(Ui);
+                    Assert.Equal("panel5", Ui.Step);
+                    Assert.Contains("Login failed for user 'sa'.", Assert.Single(Ui.Messages));
+                }
             }
         }
 
