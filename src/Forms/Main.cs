@@ -169,8 +169,9 @@ namespace WelbeTia.Forms
                     splContMain.Panel2.Controls.Remove(panel4);
                     splContMain.Panel2.Controls.Add(panel3);
                     // Forward is disabled on step four, so it is re-enabled when going back to
-                    // step three.
+                    // step three, and Generate works on step four alone.
                     btnForward.Enabled = true;
+                    btnGenerate.Enabled = false;
                     break;
             }
             
@@ -1042,6 +1043,11 @@ namespace WelbeTia.Forms
                 }
 
                 CurrentVersion = MyDataSet.Tables[0].Rows[0][0].ToString();
+
+                // A file loaded before going back to step two is checked again against this
+                // version; a mismatch clears the file fields.
+                if (!string.IsNullOrEmpty(txtXMLPath.Text))
+                    LoadingXML(txtXMLPath.Text);
             }
             catch (Exception ex)
             {

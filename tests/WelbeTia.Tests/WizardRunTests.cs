@@ -120,6 +120,28 @@ namespace WelbeTia.Tests
                     Assert.Equal("panel5", Ui.Step);
                     Assert.Contains("Login failed for user 'sa'.", Assert.Single(Ui.Messages));
                 }
+                // A file loaded on Hotel (7) is checked again once step two moves to Contabilidad
+                // (5.2), and Generate is off again once Back leaves step four.
+                using (Wizard Ui = new Wizard())
+                {
+                    Connect(Ui, Server);
+                    ((ComboBox)Ui["cmbDataBases"]).SelectedItem = "Hotel";
+                    Forward(Ui);
+                    string UpdateFile = Wizard.UpdateFile("Hotel", "Script", "7", "PRINT 'x'");
+                    Ui.SetText("txtXMLPath", UpdateFile);
+                    Ui.Call("LoadingXML", UpdateFile);
+                    Ui.Answer = DialogResult.Yes;
+                    Forward(Ui);
+                    Ui.Call("btnBack_Click", null, EventArgs.Empty);
+                    Assert.False(((Button)Ui["btnGenerate"]).Enabled);
+                    Ui.Call("btnBack_Click", null, EventArgs.Empty);
+                    ((ComboBox)Ui["cmbDataBases"]).SelectedItem = "Contabilidad";
+                    Forward(Ui);
+                    Forward(Ui);
+                    Assert.Equal("panel3", Ui.Step);
+                    Assert.Contains("la versión de su base de datos es 5.2", Ui.Messages[1]);
+                    Assert.Equal("", Ui.Text("txtVersion"));
+                }
             }
         }
 
