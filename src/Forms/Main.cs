@@ -917,6 +917,9 @@ namespace WelbeTia.Forms
         {
             try
             {
+                // The connection LoadStep3 left open is released before it is replaced.
+                if (MyConn != null)
+                    MyConn.Dispose();
                 MyConn = new SqlConnection(GenerateConnectionString(cmbServer.Text, txtPort.Text, cmbAuthentication.SelectedIndex, txtUserName.Text, txtPassword.Text));
 
                 // The list is loaded once per server; only cmbServer_Leave clears LoadedDataBases.
