@@ -1223,7 +1223,8 @@ namespace WelbeTia.Forms
         /// <summary>
         /// Builds the ADO.NET connection string. A blank port or "0" is left out; otherwise it
         /// follows a comma, so server "SRV" with port "1433" gives "Server = SRV,1433".
-        /// Authentication 1 uses the user and password; 0 and any other value use Windows
+        /// Authentication 1 uses the user and password, quoted by SqlConnectionStringBuilder so a
+        /// ';' or '=' in them stays part of the value; 0 and any other value use Windows
         /// authentication.
         /// </summary>
         private string GenerateConnectionString(string Server, string Port, int Authentication, string User, string Password)
@@ -1236,7 +1237,7 @@ namespace WelbeTia.Forms
                     return @"Server = " + Server + Port + "; Trusted_Connection = Yes; Integrated Security=SSPI; Connection Timeout = 30;"
                                 + "Application Name = WelbeTia;";
                 case 1:
-                    return @"Server = " + Server + Port + "; User Id = " + User + "; Password = " + Password + ";"
+                    return @"Server = " + Server + Port + "; " + new SqlConnectionStringBuilder { UserID = User, Password = Password }.ConnectionString + ";"
                                 + "Connection Timeout = 30;Application Name = WelbeTia;";
 
             }
@@ -1255,7 +1256,7 @@ namespace WelbeTia.Forms
                     return @"Server = " + Server + Port + "; Database = " + Database + "; Trusted_Connection = Yes; Integrated Security=SSPI; Connection Timeout = 30;"
                                 + "Application Name = WelbeTia;";
                 case 1:
-                    return @"Server = " + Server + Port + "; Database = " + Database + "; User Id = " + User + "; Password = " + Password + ";"
+                    return @"Server = " + Server + Port + "; Database = " + Database + "; " + new SqlConnectionStringBuilder { UserID = User, Password = Password }.ConnectionString + ";"
                                 + "Connection Timeout = 30;Application Name = WelbeTia;";
             }
 

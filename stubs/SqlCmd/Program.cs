@@ -41,7 +41,7 @@ namespace SqlCmdStandIn
                 : Console.Out;
             Console.SetOut(TextWriter.Null);
 
-            string Login = Options.ContainsKey("-U") ? "User Id = " + Options["-U"] + "; Password = " + (Options.ContainsKey("-P") ? Options["-P"] : "") : "Integrated Security = SSPI";
+            string Login = Options.ContainsKey("-U") ? new SqlConnectionStringBuilder { UserID = Options["-U"], Password = Options.ContainsKey("-P") ? Options["-P"] : "" }.ConnectionString : "Integrated Security = SSPI";
             string Database = Options.ContainsKey("-d") ? "Database = " + Options["-d"] + "; " : "";
             int Result = 0;
 
