@@ -870,17 +870,17 @@ namespace WelbeTia.Forms
             try
             {
 
-                using (Process ValidateOsql = new Process())
+                using (Process ValidateSqlCmd = new Process())
                 {
-                    ValidateOsql.StartInfo.FileName = "SqlCmd.exe";
+                    ValidateSqlCmd.StartInfo.FileName = "SqlCmd.exe";
                     // "-?" only prints usage and exits. A launch failure, such as sqlcmd not being
                     // found, lands in the catch below.
-                    ValidateOsql.StartInfo.Arguments = "-? \"exit\"";
-                    ValidateOsql.StartInfo.UseShellExecute = false;
-                    ValidateOsql.StartInfo.CreateNoWindow = true;
-                    ValidateOsql.Start();
-                    ValidateOsql.WaitForExit();
-                    ValidateOsql.Close();
+                    ValidateSqlCmd.StartInfo.Arguments = "-? \"exit\"";
+                    ValidateSqlCmd.StartInfo.UseShellExecute = false;
+                    ValidateSqlCmd.StartInfo.CreateNoWindow = true;
+                    ValidateSqlCmd.Start();
+                    ValidateSqlCmd.WaitForExit();
+                    ValidateSqlCmd.Close();
                 }
             }
             catch
@@ -1115,11 +1115,11 @@ namespace WelbeTia.Forms
                         throw new Exception("El archivo suministro no es un archivo valido de Script o Service Pack que pueda usted pueda ejecutar en su Base de Datos");
                     }
 
-                    string EncodeVar, VersionUpd, AppUpd, TypeUpd, DescUpd;
+                    string IdUpd, VersionUpd, AppUpd, TypeUpd, DescUpd;
 
                     // DeCrypt leaves its output in Result, so each value is read right after its
                     // own call, before the next call overwrites it.
-                    EncodeVar = NodeUpd.GetAttribute("Id");
+                    IdUpd = NodeUpd.GetAttribute("Id");
                     CryptorUpd.DeCrypt(NodeUpd.GetAttribute("zvp"));
                     VersionUpd = CryptorUpd.Result;
                     CryptorUpd.DeCrypt(NodeUpd.GetAttribute("zap"));
@@ -1145,7 +1145,7 @@ namespace WelbeTia.Forms
                     // must start with "<application> <type> <version>" and end in ".xml", both
                     // case-sensitive; version 7 of a Hotel Script needs a name like "Hotel Script
                     // 7.xml".
-                    if (String.Compare(EncodeVar, VersionUpd, true) != 0 || !XMLPathFile.StartsWith(AppUpd + " " + TypeUpd + " " + VersionUpd) || !XMLPathFile.EndsWith(".xml"))
+                    if (String.Compare(IdUpd, VersionUpd, true) != 0 || !XMLPathFile.StartsWith(AppUpd + " " + TypeUpd + " " + VersionUpd) || !XMLPathFile.EndsWith(".xml"))
                     {
                         throw new Exception("El archivo que usted suministro ha sido alterado, por lo tanto no puede ser usado.");
                     }
