@@ -359,17 +359,11 @@ namespace WelbeTia.Forms
                         lblDescE.ForeColor = Color.DarkBlue;
                         lblTitleE.Text = "Proceso Finalizado con Advertencias";
                         lblDescE.Text = "Se ha completado la ejecución del Script en la base de datos de su aplicación, aunque se han presentado algunas advertencias y errores. Para mas información consulte los archivos WelbeTiaLog que se encuentran en la ruta \"" + Application.StartupPath + "\". Presione clic en Terminar para finalizar";
-                        ProcessStartInfo SqlStart;
-                        Process ExecuteNotePad;
-
                         try
                         {
                             foreach (string ExecuteResult in ExecutesResult.Values)
                             {
-                                SqlStart = new ProcessStartInfo("notepad.exe", QuoteArgument(ExecuteResult));
-                                ExecuteNotePad = Process.Start(SqlStart);
-                                SqlStart = null;
-                                ExecuteNotePad = null;
+                                Process.Start("notepad.exe", QuoteArgument(ExecuteResult));
                             }
                         }
                         catch
@@ -417,17 +411,11 @@ namespace WelbeTia.Forms
                     lblDescE.Font = new Font(lblDescE.Font.FontFamily, lblDescE.Font.Size, FontStyle.Bold);
                     lblTitleE.Text = "Proceso No Completado";
                     lblDescE.Text = "Se presentaron errores durante la ejecución del Script, por lo que no fue posible continuar. Para mas información Le recomendamos revisar los archivos WelbeTiaErrorsLog.txt y/o los WelbeTiaLogque se encuentran en la ruta \"" + Application.StartupPath + "\".\n\n Recomendamos restaurar su backup de la base de datos.\n\nPresione clic en salir para finalizar";
-                    ProcessStartInfo SqlStart1;
-                    Process ExecuteNotePad1;
-                        
                     // Each kept log is opened in Notepad; keys and values of ExecutesResult are
                     // both the log path.
                     foreach (string ExecuteResult in ExecutesResult.Values)
                     {
-                        SqlStart1 = new ProcessStartInfo("notepad.exe", QuoteArgument(ExecuteResult));
-                        ExecuteNotePad1 = Process.Start(SqlStart1);
-                        SqlStart1 = null;
-                        ExecuteNotePad1 = null;
+                        Process.Start("notepad.exe", QuoteArgument(ExecuteResult));
                     }
                     splContMain.Panel2.Controls.Add(panel5);
                     break;
@@ -467,9 +455,7 @@ namespace WelbeTia.Forms
             {
                 GetTraceList.Clear();
                 GetTraceList.Dispose();
-                GetTraceList = null;
                 StopTrace.Dispose();
-                StopTrace = null;
                 
             }
             catch
@@ -755,7 +741,6 @@ namespace WelbeTia.Forms
                 strResult = Reg.Replace(strResult, "");
                 System.IO.File.WriteAllText(Application.StartupPath + "\\WelbeTiaLog" + cmbApplications.Text + (ServicePack ? "ServicePack" : "Script") + txtVersion.Text + ".txt", strResult, Encoding.Default);
 
-                strResult = null;
                 PreviewResults = new StringBuilder("");
 
                 using (StreamReader LogSqlRead = new StreamReader(Application.StartupPath + "\\WelbeTiaLog" + cmbApplications.Text + (ServicePack ? "ServicePack" : "Script") + txtVersion.Text + ".txt", Encoding.Default))
@@ -797,7 +782,6 @@ namespace WelbeTia.Forms
                     System.IO.File.Delete(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\" + cmbApplications.Text + (ServicePack ? "ServicePack" : "Script") + txtVersion.Text + "act.tmp");
                 }
 
-                strResult = null;
                 NodeUpd = null;
                 Updater = null;
                 Thread.Sleep(1000);
